@@ -138,19 +138,11 @@ namespace SLR_surface_calculator
                             stationlist.Add(name);
                           
 
-                            // The DEM path is cut just after ".gdb" so a raster stored inside a
-                            // file geodatabase passes when the geodatabase folder exists. With no
-                            // ".gdb" in the path, LastIndexOf gives -1 and Remove(3) keeps only
-                            // the first three characters.
-                            int fx = Variables.analysisMaskPath.LastIndexOf(".gdb");
-                            string FD = Variables.analysisMaskPath.Remove(fx + 4);
-                            if (!Directory.Exists(Variables.analysisMaskPath))
+                            // The DEM must be a folder, or sit in a file geodatabase that exists.
+                            if (!functions.analysisMaskValidation())
                             {
-                                if (!Directory.Exists(FD))
-                                {
-                                    MessageBox.Show("Please Select a Valid [Analysis Digital Elelvation Model(DEM)]");
-                                    return;
-                                }
+                                MessageBox.Show("Please Select a Valid [Analysis Digital Elelvation Model(DEM)]");
+                                return;
                             }
 
                             string outputname = txtbxOuputLocation.Text;

@@ -64,6 +64,13 @@ namespace SLR_surface_calculator
         public static string _outputSurfaceOutput;
         public static string _OutPutLocationOutput;
 
+        //custom clip: the help window, the rectangle the user drags and the graphics that show it
+        public static ClipHelpWindow _cliphelpWindowInstance;
+        public static IGraphicsContainer _customPolyGraphicsCon;
+        public static IGeometry _customClipGeom;
+        public static string _currentSLRTool;
+        public static bool _customClipEdit;
+
         //pass arguments to last step of the script (create attribute table and graphs)
         public static string _args0;
         /// <summary>
@@ -244,6 +251,30 @@ namespace SLR_surface_calculator
         {
             get { return _OutPutLocationOutput; }
             set { _OutPutLocationOutput = value; }
+        }
+
+        public static ClipHelpWindow CliphelpWindowInstance
+        {
+            get { return _cliphelpWindowInstance; }
+            set { _cliphelpWindowInstance = value; }
+        }
+
+        public static IGraphicsContainer CustomPolyGraphicsCon
+        {
+            get { return _customPolyGraphicsCon; }
+            set { _customPolyGraphicsCon = value; }
+        }
+
+        public static IGeometry CustomClipGeom
+        {
+            get { return _customClipGeom; }
+            set { _customClipGeom = value; }
+        }
+
+        public static bool CustomClipEdit
+        {
+            get { return _customClipEdit; }
+            set { _customClipEdit = value; }
         }
 
         public static string args0
