@@ -47,7 +47,7 @@ namespace SLR_surface_calculator
             // Without a valid DEM the tool is dropped, but the graphics below are still cleared.
             if (!functions.analysisMaskValidation()) 
             {
-                System.Windows.MessageBox.Show("Please Add a valid DEM to the SLR Calculator", "DEM Missing!", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Warning);
+                ShowDemMissing();
                 ArcMap.Application.CurrentTool = null;
             }
             if (Variables.CustomPolyGraphicsCon != null)
@@ -60,6 +60,15 @@ namespace SLR_surface_calculator
             }
             // Activating the tool always discards any previous custom clip.
             Variables._customClipGeom = null;
+        }
+
+        /// <summary>
+        /// The WPF message has a method of its own, so that OnActivate compiles and runs where WPF
+        /// is missing.
+        /// </summary>
+        private static void ShowDemMissing()
+        {
+            System.Windows.MessageBox.Show("Please Add a valid DEM to the SLR Calculator", "DEM Missing!", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Warning);
         }
 
         protected override void OnMouseDown(MouseEventArgs arg)
