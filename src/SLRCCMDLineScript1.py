@@ -109,7 +109,6 @@ def main(argv):
                 report("Field " + field + " is not in the SLR table; skipped")
                 continue
             level = rows[name][field] * to_units
-            report(name + " " + field + ": water level " + str(round(level, 3)) + " " + units)
             bathtub, connected = surfaces(elevation, level, conn)
             base = (name + "_" + field).replace(" ", "_")
             create(bathtub, base + "_BATHTUB", bathtub_option, "Bathtub ", output, corner, dem)
