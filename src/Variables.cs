@@ -22,7 +22,8 @@ namespace SLR_surface_calculator
     /// <summary>
     /// Holds the state handed between the add-in's steps as static fields, so it lasts for the
     /// whole session and a later run sees whatever an earlier run left unless a step overwrites it.
-    /// Every field starts as null, or zero for the process id, until a step assigns it.
+    /// Every field starts as null, or zero for the process id and false for custom clip editing,
+    /// until a step assigns it.
     /// </summary>
     class Variables
     { 
