@@ -34,17 +34,13 @@ namespace SLR_surface_calculator
         }
 
         #region ViewModel Properties
-        /// <summary>
-        /// Raises the change under "IsEnabled", not this property's name, so a binding to
-        /// cbxClipIsEnabled is not refreshed by it.
-        /// </summary>
         public bool cbxClipIsEnabled
         {
             get { return _cbxIsEnabled; }
             set
             {
                 _cbxIsEnabled = value;
-                OnPropertyChanged("IsEnabled");
+                OnPropertyChanged("cbxClipIsEnabled");
             }
         }
 
@@ -54,20 +50,17 @@ namespace SLR_surface_calculator
             set
             {
                 cbxGradBrush = value;
-                OnPropertyChanged("Background");
+                OnPropertyChanged("cbxClipBackground");
             }
         }
 
-        /// <summary>
-        /// Shares the "SelectedIndex" notification with cbxClipSelectedIndex.
-        /// </summary>
         public ComboBoxItem SelectedItemVM
         {
             get { return _selectedIndexVM; }
             set
             {
                 _selectedIndexVM = value;
-                OnPropertyChanged("SelectedIndex");
+                OnPropertyChanged("SelectedItemVM");
             }
         }
 
@@ -77,7 +70,7 @@ namespace SLR_surface_calculator
             set
             {
                 _cbxClipSelectedIndex = value;
-                OnPropertyChanged("SelectedIndex");
+                OnPropertyChanged("cbxClipSelectedIndex");
             }
         }
 
@@ -94,8 +87,7 @@ namespace SLR_surface_calculator
                 _clippedDEMName = value;
                 if (PropertyChanged != null)
                 {
-                    // Notifies under "Text" rather than the property's own name.
-                    PropertyChanged(this, new PropertyChangedEventArgs("Text"));
+                    PropertyChanged(this, new PropertyChangedEventArgs("clippedDEMName"));
                 }
             }
         }

@@ -108,6 +108,18 @@ namespace SLR_surface_calculator.Tests
         }
 
         [Fact]
+        public void ViewModelRaisesEachChangeUnderItsPropertysName()
+        {
+            ViewModel viewModel = new ViewModel();
+            List<string> raised = new List<string>();
+            viewModel.PropertyChanged += (sender, e) => raised.Add(e.PropertyName);
+            viewModel.cbxClipIsEnabled = true;
+            viewModel.cbxClipSelectedIndex = 1;
+            viewModel.clippedDEMName = "dem_clip";
+            Assert.Equal(new[] { "cbxClipIsEnabled", "cbxClipSelectedIndex", "clippedDEMName" }, raised);
+        }
+
+        [Fact]
         public void CancelEndsTheScriptProcess()
         {
             Process script = Process.Start("sleep", "30");
