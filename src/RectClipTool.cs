@@ -20,17 +20,17 @@ namespace SLR_surface_calculator
     {
         #region Public methods
         /// <summary>
-        /// These statics are read once, when the class is first used, so they follow the document
-        /// and view active at that time.
+        /// These are read each time they are used, so they follow the document and view active at
+        /// that time.
         /// </summary>
-        static IMxDocument mxDocument = ArcMap.Application.Document as IMxDocument;
-        public static IActiveView activeView = mxDocument.ActiveView;
-        static IScreenDisplay screenDisplay = activeView.ScreenDisplay;
+        static IMxDocument mxDocument { get { return ArcMap.Application.Document as IMxDocument; } }
+        public static IActiveView activeView { get { return mxDocument.ActiveView; } }
+        static IScreenDisplay screenDisplay { get { return activeView.ScreenDisplay; } }
         static IGeometry pregeom;
         static IGeometry _clipGEO;
         Functions functions = new Functions();
         IApplication app = ArcMap.Application;
-        IMap map = mxDocument.FocusMap;
+        IMap map { get { return mxDocument.FocusMap; } }
         #endregion
 
         public RectClipTool() { this.Enabled = false; }

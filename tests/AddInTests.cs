@@ -105,6 +105,13 @@ namespace SLR_surface_calculator.Tests
             tool.Activate();
             Assert.Empty(Map.Graphics);
             Assert.Null(Variables.CustomClipGeom);
+
+            MapClass otherMap = new MapClass();
+            AddInFramework.Application = new ApplicationClass(new MxDocumentClass(otherMap));
+            ((ScreenDisplayClass)otherMap.ScreenDisplay).UserDrag = drag;
+            tool.MouseDown(new Tool.MouseEventArgs());
+            Assert.Same(otherMap.SpatialReference, drag.SpatialReference);
+            Assert.Same(drag, Assert.Single(otherMap.Graphics).Geometry);
         }
 
         [Fact]
