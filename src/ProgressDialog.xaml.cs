@@ -25,14 +25,14 @@ namespace SLR_surface_calculator
         Functions functions = new Functions();
         string textbuttoncont = string.Empty;
         /// <summary>
-        /// Setting this relabels the cancel button; the getter returns a field the setter never
-        /// writes, so it stays empty.
+        /// Setting this relabels the cancel button.
         /// </summary>
         public string CanceltoClose
         {
             get { return textbuttoncont; }
             set
             {
+                textbuttoncont = value;
                 buttonCancel.Content = value;
             }
         }
@@ -141,7 +141,7 @@ namespace SLR_surface_calculator
             string outputDataLoc = Variables.OutPutLocationOutput;
             IWorkspace geoDatabase = FileGdbWorkspaceFromPath(outputDataLoc);
             IFeatureWorkspace pFeatWorkspace = (IFeatureWorkspace)geoDatabase;
-            IRasterWorkspace2 pRastWorkspace = (IRasterWorkspace2)geoDatabase;
+            IRasterWorkspaceEx pRastWorkspace = (IRasterWorkspaceEx)geoDatabase;
             string gdbPath = geoDatabase.PathName;
             // Longer prefixes come before their shorter suffixes. This way the whole prefix is
             // removed, and a "Bathtub" line leaves just the path.
@@ -220,7 +220,7 @@ namespace SLR_surface_calculator
 
                 }
             }
-            catch(Exception ee) { Console.WriteLine("Error: Failed to Add Layers", ee); }
+            catch(Exception ee) { MessageBox.Show("Error: Failed to Add Layers: " + ee.Message); }
 
             Mouse.OverrideCursor = null;
 

@@ -66,7 +66,7 @@ namespace ESRI.ArcGIS.Geodatabase
 
     public interface IRasterDataset { }
 
-    public interface IRasterWorkspace2
+    public interface IRasterWorkspaceEx
     {
         IRasterDataset OpenRasterDataset(string name);
     }
