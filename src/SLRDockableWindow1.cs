@@ -210,7 +210,7 @@ namespace SLR_surface_calculator
 
 
                             // If the Python path lookup fails, the error is shown and the run
-                            // still goes on with whatever value the path holds.
+                            // stops.
                             try
                             {
                                 Variables._pythonpath = Functions.GetPythonPath();
@@ -218,11 +218,12 @@ namespace SLR_surface_calculator
                             catch (COMException ex)
                             {
                                 MessageBox.Show(string.Format("{0}: {1}", ex.ErrorCode, ex.Message), "COMException");
+                                return;
                             }
                             catch (Exception ex)
                             {
                                 MessageBox.Show(ex.Message, "Exception");
-                                MessageBox.Show(ex.Message, "Exception");
+                                return;
                             }
                         
 
@@ -277,7 +278,7 @@ namespace SLR_surface_calculator
                                 var OutPutLocationOutput = Variables.OutPutLocationOutput;
                                 string pythonsys1 = Variables.pythonpath;
 
-                                var reg = (string)Registry.GetValue(@"HKEY_CLASSES_ROOT\Python.File\shell\open\command", "", "Cannot find python path.");
+                                var reg = (string)Registry.GetValue(@"HKEY_CLASSES_ROOT\Python.File\shell\open\command", "", "Cannot find python path.") ?? "Cannot find python path.";
                               
                                 // The registry value is taken from its second character, which
                                 // drops a leading quote around the executable path; the result is
@@ -394,37 +395,40 @@ namespace SLR_surface_calculator
                                     p1.BeginOutputReadLine();
                                     p1.BeginErrorReadLine();
                                     // Blocks the worker thread until the script exits. A nonzero
-                                    // exit code returns normally, so RunWorkerCompleted still
-                                    // takes its success branch.
+                                    // exit code, as after a failure or a cancel, is thrown, so
+                                    // RunWorkerCompleted takes its error branch.
                                     p1.WaitForExit();
                                     int exit = p1.ExitCode;
+                                    p1.Dispose();
                                     if (exit != 0)
                                     {
-                                        return;
+                                        throw new Exception("The SLR script ended with exit code " + exit + ". Its errors are in " + fullpath);
                                     }
 
                                 }
                                 catch (Exception ex)
                                 {
                                     Console.WriteLine(ex.Message);
+                                    throw;
                                 }
                             }
 
-                            // Runs on the UI thread once DoWork returns. The log and the stopwatch
-                            // are closed or stopped only on the success branch, so on error or
-                            // cancel the log stays open.
+                            // Runs on the UI thread once DoWork returns. The log is closed on every
+                            // branch; the stopwatch is stopped only on the success branch.
                             void RunWorkerCompleted(object s, RunWorkerCompletedEventArgs args)
                             {
                                 if (args.Error != null)
                                 {
 
                                     MessageBox.Show(args.Error.Message);
+                                    log.Close();
 
                                 }
                                 else if (args.Cancelled)
                                 {
 
                                     MessageBox.Show("Process Canceled!");
+                                    log.Close();
                                 }
                                 else
                                 {
