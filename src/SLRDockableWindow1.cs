@@ -59,11 +59,11 @@ namespace SLR_surface_calculator
         }
         Stopwatch sw;
 
-        private List<string> i;
+        private List<string> _nameBindList;
         public List<string> nameBindList
         {
-            get { return i; }
-            set { i = value; }
+            get { return _nameBindList; }
+            set { _nameBindList = value; }
         }
 
         private void cmdRun_Click(object sender, RoutedEventArgs e)
@@ -120,7 +120,7 @@ namespace SLR_surface_calculator
                             #endregion
 
                             List<string> slprojectioncurve = (from pc in cbChildrenSL select pc.Content.ToString()).ToList();
-                            List<string> slrcurve = (from td in cbChildrenTD select td.Content.ToString()).ToList();
+                            List<string> slrdatum = (from td in cbChildrenTD select td.Content.ToString()).ToList();
                             List<string> slryear = (from year in cbChildrenYears select year.Content.ToString()).ToList();
                             if (cbxRegionName.SelectedItem == null)
                             {
@@ -145,7 +145,7 @@ namespace SLR_surface_calculator
                                 return;
                             }
 
-                            string outputname = txtbxOuputLocation.Text;
+                            string outputname = txtbxOutputLocation.Text;
                             if (!Directory.Exists(outputname))
                             {
                                 MessageBox.Show("Invalid Output Location");
@@ -156,7 +156,7 @@ namespace SLR_surface_calculator
                             // checked and polygon unchecked gives "RasterNopoly", and both checked
                             // gives "RasterFCSPoly".
                             string outputsurfOptionbathtub = "Raster";
-                            string raster = "FCSPoly";
+                            string polyOptionbathtub = "FCSPoly";
                             IEnumerable<CheckBox> cbRasterbathtub = from c in
                         splOutputSurfaces.Children.OfType<CheckBox>() where (bool)c.IsChecked && c.Name == "cbBathtub" select c;
                             if (Functions.IsEmpty(cbRasterbathtub))
@@ -167,11 +167,11 @@ namespace SLR_surface_calculator
                         splOutputSurfaces.Children.OfType<CheckBox>() where (bool)c.IsChecked && c.Name == "cbBathtubpoly" select c;
                             if (Functions.IsEmpty(cbPolybathtub))
                             {
-                                raster = "Nopoly";
+                                polyOptionbathtub = "Nopoly";
                             }
-                            string outputsurfOptionbathtubFinal = outputsurfOptionbathtub + raster;
+                            string outputsurfOptionbathtubFinal = outputsurfOptionbathtub + polyOptionbathtub;
                             string outputsurfOption = "Raster";
-                            string polybathtub = "FCSPoly";
+                            string polyOption = "FCSPoly";
                             IEnumerable<CheckBox> cbRaster = from c in
                                         splOutputSurfaces.Children.OfType<CheckBox>() where (bool)c.IsChecked && c.Name == "cbRaster" select c;
                             if (Functions.IsEmpty(cbRaster))
@@ -182,17 +182,17 @@ namespace SLR_surface_calculator
                             splOutputSurfaces.Children.OfType<CheckBox>() where (bool)c.IsChecked && c.Name == "cbSinglepart" select c;
                             if (Functions.IsEmpty(cbPoly))
                             {
-                                polybathtub = "Nopoly";
+                                polyOption = "Nopoly";
                             }
-                            string outputsurfOptionFinal = outputsurfOption + polybathtub;
+                            string outputsurfOptionFinal = outputsurfOption + polyOption;
                             // The field names are built from the checkbox labels, so a label such
                             // as "All" is passed in along with the real years and datums whenever
                             // it is checked.
-                            List<string> fieldnamesList = functions.GenerateSlrFieldnames(slryear, slprojectioncurve, slrcurve);
+                            List<string> fieldnamesList = functions.GenerateSlrFieldnames(slryear, slprojectioncurve, slrdatum);
 
 
 
-                            #region productpryunit checkbox
+                            #region DEM unit radio buttons
                             RadioButton rbSource =
                             spldemUnits.Children.OfType<RadioButton>().FirstOrDefault(r => (bool)r.IsChecked && r.GroupName == "unitrbtns");
 
@@ -291,8 +291,6 @@ namespace SLR_surface_calculator
                                 var pypathCompleteRemove = pypathcomplete.Remove(reg.Length - 10);
 
 
-
-                                var whorun = pypathCompleteRemove;
 
                                 Variables._args0 = Variables.AssemblyDirectory + "\\SLRCCMDLineScript1.py";
                                 Variables._args1 = Variables.AssemblyDirectory + attributetableOutput;
@@ -496,28 +494,26 @@ namespace SLR_surface_calculator
             string selectedregiontype = rbFDOTregion.Name;
 
 
-            string statecodenumber = "";
-            if (stateCode.TryGetValue(cbxState.Text, out statecodenumber))
+            string stateTablePrefix = "";
+            if (stateCode.TryGetValue(cbxState.Text, out stateTablePrefix))
             {
                 switch (selectedregiontype)
                 {
                     case "rbPeltelinDistrict":
-                        List<string> distrctNameFieldList = functions.GetAreaNamesfromdataTable(statecodenumber + "Peltelin_District");
-                        distrctNameFieldList.Sort();
-                        nameBindList = distrctNameFieldList;
+                        List<string> districtNameFieldList = functions.GetAreaNamesfromdataTable(stateTablePrefix + "Peltelin_District");
+                        districtNameFieldList.Sort();
+                        nameBindList = districtNameFieldList;
                         cbxRegionName.ItemsSource = nameBindList;
-                        int f = 0;
-                        cbxRegionName.SelectedIndex = f;
-                        Variables._attributeTable = statecodenumber + "Peltelin_District.shp";
+                        cbxRegionName.SelectedIndex = 0;
+                        Variables._attributeTable = stateTablePrefix + "Peltelin_District.shp";
                         break;
                     case "rbstations":
-                        List<string> stationFieldList = functions.GetAreaNamesfromdataTable(statecodenumber + "station");
+                        List<string> stationFieldList = functions.GetAreaNamesfromdataTable(stateTablePrefix + "station");
                         stationFieldList.Sort();
                         nameBindList = stationFieldList;
                         cbxRegionName.ItemsSource = nameBindList;
-                        int r = 0;
-                        cbxRegionName.SelectedIndex = r;
-                        Variables._attributeTable = statecodenumber + "station.shp";
+                        cbxRegionName.SelectedIndex = 0;
+                        Variables._attributeTable = stateTablePrefix + "station.shp";
                         break;
 
                 }
@@ -529,7 +525,7 @@ namespace SLR_surface_calculator
         }
         
         
-        private void accrdIAlanysismask_Selected(object sender, RoutedEventArgs e)
+        private void accrdIAnalysismask_Selected(object sender, RoutedEventArgs e)
         {
                 LoadAnalysisComboxes();
         }
@@ -556,15 +552,13 @@ namespace SLR_surface_calculator
             System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
             try
             {
-                Functions functions = new Functions();
                 // The picked path must have no spaces, because script arguments are passed
                 // unquoted.
-                string x = functions.Browse4RasterDataset(0);
+                string demPath = functions.Browse4RasterDataset(0);
                 
-                    string codename = x;
-                    int y = x.IndexOf(' ');
+                    int spaceIndex = demPath.IndexOf(' ');
 
-                if (String.IsNullOrEmpty(codename))
+                if (String.IsNullOrEmpty(demPath))
                 {
                     System.Windows.Input.Mouse.OverrideCursor = null;
 
@@ -576,7 +570,7 @@ namespace SLR_surface_calculator
                         return;
                     
                 }
-                else if (!(y == -1))
+                else if (!(spaceIndex == -1))
                 {
                     System.Windows.Input.Mouse.OverrideCursor = null;
                     MessageBox.Show("No Spaces Allowed In Path");
@@ -589,8 +583,8 @@ namespace SLR_surface_calculator
                 }
                 else
                 {
-                    Variables._analysisMaskPath = x;
-                    txtbxAnalysisMask.Text = x;
+                    Variables._analysisMaskPath = demPath;
+                    txtbxAnalysisMask.Text = demPath;
                     spldemUnits.IsEnabled = true;
                     var bc = new BrushConverter();
 
@@ -686,27 +680,26 @@ namespace SLR_surface_calculator
         {
             try
             {
-                string x = functions.Browse4WorkspacePath(0);
-                string codename = x;
-                int y = x.IndexOf(' ');
+                string workspacePath = functions.Browse4WorkspacePath(0);
+                int spaceIndex = workspacePath.IndexOf(' ');
 
-                if (String.IsNullOrEmpty(codename))
+                if (String.IsNullOrEmpty(workspacePath))
                 {
                     System.Windows.Input.Mouse.OverrideCursor = null;
                     MessageBox.Show("No workspace selected");
-                    txtbxOuputLocation.Text = "";
+                    txtbxOutputLocation.Text = "";
                 }
-                else if (!(y == -1))
+                else if (!(spaceIndex == -1))
                 {
                     System.Windows.Input.Mouse.OverrideCursor = null;
                     MessageBox.Show("No Spaces Allowed In Path");
-                    txtbxOuputLocation.Text = "";
+                    txtbxOutputLocation.Text = "";
 
                     return;
                 }
                 else
                 {
-                    txtbxOuputLocation.Text = x;
+                    txtbxOutputLocation.Text = workspacePath;
                 }
                 System.Windows.Input.Mouse.OverrideCursor = null;
             }
