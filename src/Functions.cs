@@ -149,8 +149,8 @@ namespace SLR_surface_calculator
             {
                 return false;
             }
-            int fx = path.LastIndexOf(".gdb");
-            return Directory.Exists(path) || Directory.Exists(path.Remove(fx + 4));
+            int gdbIndex = path.LastIndexOf(".gdb");
+            return Directory.Exists(path) || Directory.Exists(path.Remove(gdbIndex + 4));
         }
 
         /// <summary>
@@ -159,10 +159,10 @@ namespace SLR_surface_calculator
         /// </summary>
         public void UpdateProgressText(string text)
         {
-            UpdateProgrsssText(Variables.progressDialogInstance, Environment.NewLine + text);
+            UpdateProgressText(Variables.progressDialogInstance, Environment.NewLine + text);
         }
 
-        public static void UpdateProgrsssText(ProgressDialog dialog, string text)
+        public static void UpdateProgressText(ProgressDialog dialog, string text)
         {
             dialog.ProgressText += text;
         }

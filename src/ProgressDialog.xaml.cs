@@ -22,7 +22,6 @@ namespace SLR_surface_calculator
             InitializeComponent();
         }
 
-        Functions functions = new Functions();
         string textbuttoncont = string.Empty;
         /// <summary>
         /// Setting this relabels the cancel button.
@@ -44,7 +43,7 @@ namespace SLR_surface_calculator
                 txtProcessinfo.Text = value;
             }
         }
-        public bool progressInderterminate
+        public bool progressIndeterminate
         {
             set
             {
@@ -132,7 +131,6 @@ namespace SLR_surface_calculator
         private void buttonAddtoMap_Click(object sender, RoutedEventArgs e)
         {
             IMxDocument pMxDocument = ArcMap.Application.Document as IMxDocument;
-            IActiveView pActiveView = pMxDocument.ActiveView;
             IMap pMap = pMxDocument.FocusMap;
 
             string processinfo = txtProcessinfo.Text;
@@ -142,10 +140,9 @@ namespace SLR_surface_calculator
             IWorkspace geoDatabase = FileGdbWorkspaceFromPath(outputDataLoc);
             IFeatureWorkspace pFeatWorkspace = (IFeatureWorkspace)geoDatabase;
             IRasterWorkspaceEx pRastWorkspace = (IRasterWorkspaceEx)geoDatabase;
-            string gdbPath = geoDatabase.PathName;
             // Longer prefixes come before their shorter suffixes. This way the whole prefix is
             // removed, and a "Bathtub" line leaves just the path.
-            string[] searchStrings = { "Bathtub Raster Surface Created!: ", "Bathtub Polygon Surface Created!: ", "Bathtub Raster Surface Created!: ", "Bathtub Polygon Surface Created!: ", "Raster Surface Created!: ", "Polygon Surface Created!: ", "Raster Surface Created!: ", "Polygon Surface Created!: " };
+            string[] searchStrings = { "Bathtub Raster Surface Created!: ", "Bathtub Polygon Surface Created!: ", "Raster Surface Created!: ", "Polygon Surface Created!: " };
             bool containsAny = false;
 
             // Every dataset is compared against every status line, so the cost grows as datasets
@@ -160,7 +157,6 @@ namespace SLR_surface_calculator
                 while (pDataset != null)
                 {
 
-                    ESRI.ArcGIS.esriSystem.IName pName = pDataset.FullName;
                     string dataName = pDataset.Name;
                     string dataPath = pDataset.Workspace.PathName + "\\" + pDataset.Name;
                     IFeatureLayer ftLayer = new FeatureLayerClass();
@@ -192,13 +188,12 @@ namespace SLR_surface_calculator
                             {
                                 case esriDatasetType.esriDTFeatureClass:
                                     ftLayer.FeatureClass = pFeatWorkspace.OpenFeatureClass(dataName);
-                                    ILayer layer = ftLayer as ILayer;
-                                    layer.Name = layer.Name = ftLayer.FeatureClass.AliasName; ;
-                                    pMap.AddLayer(layer);
+                                    ftLayer.Name = ftLayer.FeatureClass.AliasName;
+                                    pMap.AddLayer(ftLayer);
                                     // Writing to the status text here changes the dialog's text,
                                     // but lines were already split, so the new text is not
                                     // rescanned in this pass.
-                                    Functions.UpdateProgrsssText(Variables.progressDialogInstance, ftLayer.FeatureClass.AliasName + " FeatureClass Added To Map!" + "\r\n");
+                                    Functions.UpdateProgressText(Variables.progressDialogInstance, ftLayer.FeatureClass.AliasName + " FeatureClass Added To Map!" + "\r\n");
                                     // Clearing the match stops the same stripped text from adding
                                     // the layer again on the following lines.
                                     modifiedInput = "";
@@ -209,7 +204,7 @@ namespace SLR_surface_calculator
                                     pRasterLayer.CreateFromDataset(pOutputRasterDataset);
                                     pRasterLayer.Name = pDataset.Name;
                                     pMap.AddLayer(pRasterLayer);
-                                    Functions.UpdateProgrsssText(Variables.progressDialogInstance, pDataset.Name + " RasterDataset Added To Map!" + "\r\n");
+                                    Functions.UpdateProgressText(Variables.progressDialogInstance, pDataset.Name + " RasterDataset Added To Map!" + "\r\n");
                                     modifiedInput = "";
                                     break;
                             }

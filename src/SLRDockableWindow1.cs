@@ -430,7 +430,7 @@ namespace SLR_surface_calculator
                                 }
                                 else
                                 {
-                                    pd.progressInderterminate = false;
+                                    pd.progressIndeterminate = false;
                                     pd.CanceltoClose = "Close";
                                     this.sw.Stop();
                                     log.WriteLine("Process End date: " + DateTime.Now);
@@ -456,7 +456,7 @@ namespace SLR_surface_calculator
 
 
                             pd.ProgressText = "--PROCESS STARTED--" + Environment.NewLine + "Process start date: " + DateTime.Now;
-                            pd.progressInderterminate = true;
+                            pd.progressIndeterminate = true;
 
                             // The work is started before the dialog is shown; the output handler
                             // uses the dialog's dispatcher, which was captured earlier.

@@ -1,6 +1,4 @@
 // Stand-in for ArcObjects' geodatabase: workspaces, datasets, feature classes and cursors.
-using ESRI.ArcGIS.esriSystem;
-
 namespace ESRI.ArcGIS.Geodatabase
 {
     public enum esriDatasetType { esriDTAny, esriDTFeatureClass, esriDTRasterDataset }
@@ -18,7 +16,6 @@ namespace ESRI.ArcGIS.Geodatabase
 
     public interface IDataset
     {
-        IName FullName { get; }
         string Name { get; }
         IWorkspace Workspace { get; }
         esriDatasetType Type { get; }

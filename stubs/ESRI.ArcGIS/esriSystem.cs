@@ -10,8 +10,6 @@ namespace ESRI.ArcGIS.esriSystem
     {
         public object Value { get; set; }
     }
-
-    public interface IName { }
 }
 
 // Namespaces the add-in names only in using lines.
