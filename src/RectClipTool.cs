@@ -18,7 +18,7 @@ namespace SLR_surface_calculator
     /// </summary>
     public class RectClipTool : Tool
     {
-        #region Public methods
+        #region Fields
         /// <summary>
         /// These are read each time they are used, so they follow the document and view active at
         /// that time.
@@ -29,13 +29,12 @@ namespace SLR_surface_calculator
         static IGeometry pregeom;
         static IGeometry _clipGEO;
         Functions functions = new Functions();
-        IApplication app = ArcMap.Application;
         IMap map { get { return mxDocument.FocusMap; } }
         #endregion
 
         public RectClipTool() { this.Enabled = false; }
         #region Public Geometry
-        public static IGeometry CustomClipGeomety
+        public static IGeometry CustomClipGeometry
         {
             get { return _clipGEO; }
             set { _clipGEO = value; }
@@ -87,18 +86,17 @@ namespace SLR_surface_calculator
 
             IRgbColor pColor = new RgbColorClass(); //Set Rgb Colors
             pColor.Red = 255;
-            IColor pColor2 = pColor as IColor;
 
             ISimpleLineSymbol pSimpleLine = new SimpleLineSymbolClass(); 
             pSimpleLine.Width = 2; 
-            pSimpleLine.Color = pColor2; 
+            pSimpleLine.Color = pColor; 
             pSimpleLine.Style = esriSimpleLineStyle.esriSLSSolid; 
              
             ISimpleFillSymbol pFillSymbol = new SimpleFillSymbolClass(); 
             pFillSymbol.Style = esriSimpleFillStyle.esriSFSHollow; 
-            pFillSymbol.Color = pColor2;
+            pFillSymbol.Color = pColor;
             pFillSymbol.Outline = pSimpleLine;
-            pFillSymbol.Outline.Color = pColor2;
+            pFillSymbol.Outline.Color = pColor;
 
             IRubberBand rubberEnv = new RubberEnvelopeClass(); //create Rubberband rectangle
             ISymbol symbol = pFillSymbol as ISymbol;
@@ -116,22 +114,22 @@ namespace SLR_surface_calculator
                 // Stamps the map's spatial reference so later clipping matches the map's
                 // coordinates.
                 _clipGEO.SpatialReference = map.SpatialReference;
-                Variables._customClipGeom = CustomClipGeomety;
+                Variables._customClipGeom = CustomClipGeometry;
 
                 Variables._customPolyGraphicsCon = activeView.FocusMap as IGraphicsContainer;
                 // The non-short-circuit & evaluates both sides; both must be non-null to draw.
                 if (Variables._customPolyGraphicsCon != null & (Variables.CustomClipGeom != null))
                 {
-                    IFillShapeElement fillShapeElement = new RectangleElementClass() as IFillShapeElement;
-                    fillShapeElement.Symbol = (IFillSymbol)pFillSymbol;
+                    IFillShapeElement fillShapeElement = new RectangleElementClass();
+                    fillShapeElement.Symbol = pFillSymbol;
                     IElement element = fillShapeElement as IElement;
-                    element.Geometry = CustomClipGeomety;
+                    element.Geometry = CustomClipGeometry;
 
                     // Only one clip rectangle is kept: every element in the map's graphics
                     // container is removed first.
                     Variables._customPolyGraphicsCon.DeleteAllElements();
                     Variables._customPolyGraphicsCon.AddElement(element, 0);
-                    activeView.ScreenDisplay.Invalidate(CustomClipGeomety.Envelope, true, activeView.get_ScreenCacheID(esriViewDrawPhase.esriViewGraphics, null));
+                    activeView.ScreenDisplay.Invalidate(CustomClipGeometry.Envelope, true, activeView.get_ScreenCacheID(esriViewDrawPhase.esriViewGraphics, null));
                 }
             }
 
