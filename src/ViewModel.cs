@@ -13,7 +13,7 @@ namespace SLR_surface_calculator
         #region Fields
         public static bool _cbxIsEnabled;
         public static LinearGradientBrush cbxGradBrush;
-        private ComboBoxItem _selectedIndexVM;
+        private ComboBoxItem _selectedItemVM;
         public static int _cbxClipSelectedIndex;
         public static string _clippedDEMName;
         #endregion
@@ -56,10 +56,10 @@ namespace SLR_surface_calculator
 
         public ComboBoxItem SelectedItemVM
         {
-            get { return _selectedIndexVM; }
+            get { return _selectedItemVM; }
             set
             {
-                _selectedIndexVM = value;
+                _selectedItemVM = value;
                 OnPropertyChanged("SelectedItemVM");
             }
         }
